@@ -149,8 +149,9 @@ public class FollowPlayer : MonoBehaviour
 		    
 		    PlayerPrefs.SetInt("Score", Movement.score);
 		    
-		    // Buying a car saves fuel and engine back to level 1 and cost 30, but the static
-		    // fields keep their values until the next Start reloads them.
+		    // Buying a car puts fuel and engine back to level 1 and cost 30, and saves them.
+		    FuelLVL = EngineLVL = 1;
+		    FuelCost = EngineCost = 30;
 		    PlayerPrefs.SetInt("FuelLVL", 1);
 		    PlayerPrefs.SetInt("EngineLVL", 1);
 		    PlayerPrefs.SetInt("FuelCost", 30);

@@ -128,8 +128,6 @@ public class Jobs
 		Buy(KeyCode.Alpha2, 880, "Engine Lvl:2");
 		Buy(KeyCode.Alpha2, 820, "Engine Lvl:3");
 		Buy(KeyCode.Alpha3, 700, "Car Lvl:2");
-		Program.Play(KeyCode.R, 1);
-		Program.Play(KeyCode.None, 1);
 		Assert.Equal(new[] { "Score:700", "Fuel Tank Lvl:1", "Engine Lvl:1", "Car Lvl:2" }, Texts());
 		Buy(KeyCode.Alpha1, 670, "Fuel Tank Lvl:2");
 		Buy(KeyCode.Alpha2, 640, "Engine Lvl:2");
