@@ -96,7 +96,7 @@ public class FollowPlayer : MonoBehaviour
         
         
         //upgade buying
-        if (Input.GetKeyDown(KeyCode.Alpha1) && Movement.score - FuelCost >= 0)
+        if (Input.GetKeyDown(KeyCode.Alpha1) && Movement.score - FuelCost >= 0 && FuelLVL < MaxFuel)
 
 	    {
 		    // The check allows score to reach exactly zero, never below.
@@ -123,7 +123,7 @@ public class FollowPlayer : MonoBehaviour
 	    }
 	    else if (Input.GetKeyDown(KeyCode.Alpha2))
 	    {
-		    if (Movement.score - EngineCost >= 0)
+		    if (Movement.score - EngineCost >= 0 && EngineLVL < MaxEngine)
 		    {
 			    Movement.score -= EngineCost;
 			    // Engine cost rises by a flat 30 per purchase: 30, 60, 90.
@@ -135,7 +135,7 @@ public class FollowPlayer : MonoBehaviour
 			    PlayerPrefs.SetInt("Score", Movement.score);
 
 		    }
-	    } else if (Input.GetKeyDown(KeyCode.Alpha3) && Movement.score - CarCost >= 0)
+	    } else if (Input.GetKeyDown(KeyCode.Alpha3) && Movement.score - CarCost >= 0 && getCarLvl() < MaxCar)
 	    {
 		   
 		    Movement.score -= CarCost;

@@ -57,7 +57,7 @@ public class Road : MonoBehaviour
 			}
 			
 			//checks to see if time to make another one
-			else if ((int)Timer % (spawnTimer + 1) == spawnTimer  && spawned)
+			else if ((int)Timer % spawnTimer == 0  && spawned)
 			{
 				spawned = false;
 			}

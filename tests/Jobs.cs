@@ -148,6 +148,7 @@ public class Jobs
 		Movement.score = 1000;
 		Buy(KeyCode.Alpha3, 880, "Car Lvl:2");
 		Buy(KeyCode.Alpha3, 640, "Car Lvl:Max");
+		Buy(KeyCode.Alpha3, 640, "Car Lvl:Max");
 		foreach (var key in new[] { KeyCode.Alpha1, KeyCode.Alpha1, KeyCode.Alpha1, KeyCode.Alpha1, KeyCode.Alpha2, KeyCode.Alpha2, KeyCode.Alpha2 })
 			Program.Play(key, 1);
 		Assert.Equal(new[] { "Score:160", "Fuel Tank Lvl:Max", "Engine Lvl:Max", "Car Lvl:Max" }, Texts());
