@@ -78,8 +78,7 @@ public class FollowPlayer : MonoBehaviour
 	private void Update()
 	{
 		//movement
-		Vector3 temp = new Vector3(player.position.x, 0, offsetz);
-		transform.position = temp;
+		transform.position = new Vector3(player.position.x, offsety, offsetz);
         
         //if game over shows stuff
         if (Movement.Restart)
