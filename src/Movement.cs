@@ -21,7 +21,7 @@ public class Movement : MonoBehaviour
     
     //restart/lose stuff
     private bool spinning;
-    private int spinSpeed;
+    private int spinAngle;
     public static bool Restart;
     public static bool GameOver;
     
@@ -75,7 +75,7 @@ public class Movement : MonoBehaviour
 	    score = PlayerPrefs.GetInt("Score");
 	    
 	    //lose stuff (dont really lose)
-	    spinSpeed = 2;
+	    spinAngle = 2;
     }
 
     // Update is called once per frame
@@ -138,9 +138,9 @@ public class Movement : MonoBehaviour
 		{
 
 			//spins
-			spinSpeed += 1;
-			// spinSpeed is an angle in degrees that grows each frame, so the car keeps turning.
-			transform.localRotation = Quaternion.Euler(0, 0, spinSpeed);
+			spinAngle += 1;
+			// The angle in degrees grows each frame, so the car keeps turning.
+			transform.localRotation = Quaternion.Euler(0, 0, spinAngle);
 			
 			Restart = true;
 		}
